@@ -1,0 +1,46 @@
+using System;
+using Resto.Front.Api;
+using Serilog.Core;
+using Serilog.Events;
+
+namespace Plugin.Extension.LogEventSinks
+{
+    public class IikoSink : ILogEventSink
+    {
+        private readonly IFormatProvider _formatProvider;
+
+        public IikoSink(IFormatProvider formatProvider)
+        {
+            _formatProvider = formatProvider;
+        }
+
+        public void Emit(LogEvent logEvent)
+        {
+            var message = logEvent.RenderMessage(_formatProvider);
+
+            // Error events with an exception go first so the exception reaches the host log.
+            // Errors without one fall to the next branch.
+            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            {
+                PluginContext.Log.Error(message, logEvent.Exception);
+                return;
+            }
+
+            if (logEvent.Level == LogEventLevel.Error)
+            {
+                PluginContext.Log.Error(message);
+                return;
+            }
+
+            // Only Information maps to Info. Fatal, Warning, Debug and Verbose all fall through to
+            // Warn, so Fatal events are logged as warnings.
+            if (logEvent.Level == LogEventLevel.Information)
+            {
+                PluginContext.Log.Info(message);
+                return;
+            }
+
+            PluginContext.Log.Warn(message);
+        }
+    }
+}
