@@ -159,7 +159,7 @@ public class MerchantClient : BaseClient, IMerchantClient
         }
         catch (Exception e)
         {
-            Logger.Error(e, "Не удалось отправить данные для фискализации: {ex.Message}");
+            Logger.Error(e, "Не удалось отправить данные для фискализации: {ErrorMessage}", e.Message);
             return false;
         }
     }
