@@ -40,11 +40,11 @@ public class MerchantClientTests : IClassFixture<ClickServerFixture>
 
     public MerchantClientTests(ClickServerFixture server) => _client = new MerchantClient(server.Config, Logger.None);
 
-    private string CreatePayment()
+    private GetPaymentStatusResponse CreatePayment()
     {
         var merchantTransId = Guid.NewGuid().ToString();
         Assert.True(_client.CreateInvoice("998901234567", 1500.5m, merchantTransId));
-        return _client.GetPaymentStatus(merchantTransId).PaymentId;
+        return _client.GetPaymentStatus(merchantTransId);
     }
 
     [Fact]
@@ -77,10 +77,7 @@ public class MerchantClientTests : IClassFixture<ClickServerFixture>
     [Fact]
     public void GetPaymentStatus_reads_a_created_payment_and_refuses_an_unknown_one()
     {
-        var merchantTransId = Guid.NewGuid().ToString();
-        _client.CreateInvoice("998901234567", 1500.5m, merchantTransId);
-
-        var status = _client.GetPaymentStatus(merchantTransId);
+        var status = CreatePayment();
         Assert.Equal(0, status.ErrorCode);
         Assert.False(string.IsNullOrEmpty(status.PaymentId));
         Assert.Equal(PaymentStatus.Created, status.PaymentStatus);
@@ -91,7 +88,7 @@ public class MerchantClientTests : IClassFixture<ClickServerFixture>
     [Fact]
     public void PaymentReversal_is_true_once_for_a_known_payment()
     {
-        var paymentId = CreatePayment();
+        var paymentId = CreatePayment().PaymentId;
 
         Assert.True(_client.PaymentReversal(paymentId));
         Assert.False(_client.PaymentReversal(paymentId));
@@ -103,7 +100,7 @@ public class MerchantClientTests : IClassFixture<ClickServerFixture>
     {
         var items = new List<FiscalItem> { new() { Name = "Tea", Amount = 1, Price = 150050 } };
 
-        Assert.True(_client.PaymentFiscalization(new FiscalRequest { ServiceId = 999, PaymentId = CreatePayment(), Items = items }));
+        Assert.True(_client.PaymentFiscalization(new FiscalRequest { ServiceId = 999, PaymentId = CreatePayment().PaymentId, Items = items }));
         Assert.False(_client.PaymentFiscalization(new FiscalRequest { PaymentId = "999999", Items = items }));
     }
 }
