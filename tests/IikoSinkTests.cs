@@ -35,7 +35,7 @@ public class IikoSinkTests
         Assert.Equal(new[]
         {
             "Error Order 5 failed / boom", "Error Order 6 lost", "Info Order 7 paid",
-            "Warn warning", "Warn fatal", "Warn debug"
+            "Warn warning", "Error fatal", "Info debug"
         }, log.Calls);
     }
 }

@@ -18,23 +18,22 @@ namespace Plugin.Extension.LogEventSinks
         {
             var message = logEvent.RenderMessage(_formatProvider);
 
-            // Error events with an exception go first so the exception reaches the host log.
-            // Errors without one fall to the next branch.
-            if (logEvent.Level == LogEventLevel.Error && logEvent.Exception != null)
+            // Error and Fatal events with an exception go first so the exception reaches the host log.
+            // Those without one fall to the next branch.
+            if (logEvent.Level >= LogEventLevel.Error && logEvent.Exception != null)
             {
                 PluginContext.Log.Error(message, logEvent.Exception);
                 return;
             }
 
-            if (logEvent.Level == LogEventLevel.Error)
+            if (logEvent.Level >= LogEventLevel.Error)
             {
                 PluginContext.Log.Error(message);
                 return;
             }
 
-            // Only Information maps to Info. Fatal, Warning, Debug and Verbose all fall through to
-            // Warn, so Fatal events are logged as warnings.
-            if (logEvent.Level == LogEventLevel.Information)
+            // Information, Debug and Verbose map to Info; only Warning falls through to Warn.
+            if (logEvent.Level <= LogEventLevel.Information)
             {
                 PluginContext.Log.Info(message);
                 return;
